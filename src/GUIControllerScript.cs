@@ -1,368 +1,599 @@
 using UnityEngine;
-using System.Collections;
 
 /// <summary>
-/// Drop-down main menu: it slides in and out on currentY, and holds the sound toggles, shop, exit
-/// and the tilt/touch control choice.
+/// In-game HUD: score, distance, boost timer, pause button, best-distance bar and parachute prompt.
 /// </summary>
-public class MenuGUIScript : MonoWithGUIButtonScale {
-    public static MenuGUIScript action;
-    public CharacterSelectionScript  chaScript;
-    public FlappyShopScript flaScript;
-    public GUIControllerScript guiScript;
-    public Transform TabToPlay;
-    public Texture2D Logo,DropDown, controlBcgr, MenuLogo, ExtBtn, FbBtn, ShopBtn, SettingBtn, tiltBtn, touchBtn;
-    public Texture2D[] SndBtn, SpkBtn, DdBtn;
-    public int indexDD;
-    public int indexSD, indexSP;
-    public bool show;
-    public bool showFrontBoBo, showMenuControl;
-    public Texture2D frontBobo;
-    public Rect frBREct;
-    public bool IsFirstTime;
-	
-	public bool open;
-	
-	public float currentYHeader;
-	public float currentY;
-	public float speed;
+public class GUIControllerScript : MonoWithGUIButtonScale {
 
-    public Rect bgRect;
-	public Rect fpRect;
-	public Rect fbRect;
-	public Rect msRect;
-    public Rect sdRect;
-	public Rect setRect;
-	public Rect exRect;
-	public Rect mnRect;
-    public Rect ddRect;
-    public Rect logoRect;
-    public Rect contrRect, tiltRect, touchRect;
+
+    public static GUIControllerScript action;
+    public PauseMenuScript pause;
+	public DRABETROFont font;
+
+	public Texture2D scoreSymboleTexture;
+	public Texture2D meterSymboleTexture;
+
+    public GUISkin pauseSkin;
+	public GUISkin fontSkin;
+    public GUISkin fontSkin2;
+	public GUISkin buttonSkin;
+    public GUISkin normalSkin;
+    public GUISkin extraSkin;
+    public GUISkin menuSkin;
+
     public GUISkin blankSkin;
+    public bool isPause;
+	public Texture2D[] delayBar;
+	public Texture2D[] delayBarB;
 
-    public float frDelay;
-    public Texture2D[] frTexture;
-    public int frIndex;
-    public animalTexture[] animals;
-    public float frPosY, downDelay, downSpeed;
-    void Start() {
+    public Rect maskDelay;
+    public Rect barDelay;
+    public Rect maskDelayB;
+    public Rect barDelayB;
+
+
+    public Texture2D[] icons;
+    private string m = "M";
+
+    public Rect windowRect;
+    public float _scoreX;
+    public float _disX;
+    public float allmenuY;
+
+    public bool openSubmenu;
+    public Texture2D menubg;
+
+    public bool isFlappyShop;
+    int blink;
+
+    private bool _blink = false;
+
+    public bool useTestMenu;
+    public Texture2D[] mockups;
+    public bool[] mockboo;
+
+    public Texture2D ExtraBorder;
+    public Texture2D[] extraBox;
+
+    int count;
+    int index;
+
+    public GUISkin blueBtn;
+    public bool showParachute;
+
+    public GUISkin emercyBtn;
+    public bool showEmercy;
+
+    float emercyX;
+
+    public float menuPosY = -120f;
+
+    public Texture2D disBar;
+    public Texture2D[] disDot;
+
+    public Vector2 posDisBar;
+    public Vector2 posDisDot;
+    public Vector2 posText;
+
+    public float maxDistance;
+    /// <summary>
+    /// Pixel length of the distance bar travel; a dot at this value means the best distance is
+    /// reached.
+    /// </summary>
+    private float maxLenght = 435f;
+    public float currentDotPos;
+    public float disbarPosX;
+
+    void Start()
+    {
+
         action = this;
-        // -278 is the closed resting height of the drop-down; 70 is the fully open height.
-        currentY = -278f;
-        // With no stored value, the player counts as first-time.
-        if (PlayerPrefs.GetInt("firstplay", 1) == 1)
-        {
-            IsFirstTime = true;
-        }else
-            IsFirstTime = false;
+
+        // This copies the array reference, so both fields refer to the same textures.
+        delayBarB = delayBar;
+
+        maskDelay.y += 5;
+        barDelay.y += 5;
+
+        // The B rects copy the already shifted rects and sit 30 units lower, 35 below the
+        // inspector values.
+        maskDelayB = maskDelay;
+
+        maskDelayB.y += 30;
+
+        barDelayB = barDelay;
+
+        barDelayB.y += 30;
+
+        menuPosY = -120f;
+
+        emercyX = -100f;
+        currentDotPos = 0f;
+
     }
-	
-	void Update () {
-        
-	    // Before play starts the panel eases toward open or closed; after start, the panel and
-	    // header slide far off screen.
-	    if(!GameProjectorScript.action.start)
-	    {
-	        if(!open)
-	        {
-	            if(currentY > -278f)
-	            {
-	                currentY -= speed *Time.deltaTime;
-	                
-	                if(currentY < -278f)
-	                    currentY = -278f;
-	            }
-                showFrontBoBo = false;
-	        }else
-	        {
-                showFrontBoBo = true;
-                // A tap outside the world box x in (-2,2), y in (-5,0) closes the menu, unless the
-                // shop or control menu is up.
-                if (!FlappyShopScript.action.isShowing && !showMenuControl && Input.GetMouseButtonDown(0))
+
+    void Update()
+    {
+
+        if (_blink)
+            blink++;
+
+        // Once the dot reaches the top, maxDistance follows the live distance, so the bar stays
+        // full while a new record is set.
+        if (currentDotPos < maxLenght)
+        {
+            // Guards the division below: a zero or negative maxDistance keeps the dot at the
+            // bottom.
+            if (maxDistance * maxLenght > 0f)
+            {
+
+                // Example: distance 200 with best 400 puts the dot at 217.5 of 435.
+                currentDotPos = (PlayerControllerScript.action.distance / maxDistance) * maxLenght;
+
+                if (currentDotPos >= maxLenght)
+                    currentDotPos = maxLenght;
+            }
+            else
+            {
+                currentDotPos = 0f;
+            }
+        }
+        else
+        {
+            maxDistance = PlayerControllerScript.action.distance;
+        }
+    }
+
+
+
+
+    void OnGUI()
+    {
+
+        SetUpGUIMatrix.Resolution(480, 800);
+
+		if (GameProjectorScript.action.isStart)
+		{
+
+            if (!PlayerControllerScript.action.isResult)
+            {
+
+
+                // HUD pieces slide 7 units per GUI pass, and OnGUI may run more than once a frame,
+                // so the speed depends on event count, not time.
+                if (_scoreX < 0)
                 {
-                    Vector2 p = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                    if (!(p.x > -2 && p.x < 2 && p.y < 0 && p.y > -5))
+                    _scoreX += 7f;
+                }
+
+                if (_disX > 0)
+                {
+                    _disX -= 7f;
+                }
+
+                if (disbarPosX > 0f)
+                {
+                    disbarPosX -= 7f;
+                }
+
+                if (allmenuY > -500f)
+                {
+                    allmenuY -= 7f;
+                }
+
+
+
+            }
+            else
+            {
+
+                if (_scoreX > -1000f)
+                {
+                    _scoreX -= 7f;
+                }
+
+                if (_disX < 1000)
+                {
+                    _disX += 7f;
+                }
+
+                if (disbarPosX < 1000f)
+                {
+                    disbarPosX += 7f;
+                }
+
+                // The menu returns at 1 unit per pass, much slower than it left.
+                if (allmenuY < 0f)
+                {
+                    allmenuY += 1f;
+                }
+
+
+            }
+
+
+            GUI.DrawTexture(new Rect(5f + _scoreX, 5, 40f, 40f), scoreSymboleTexture);
+
+            font.DrawNumber(GameProjectorScript.action.score, new Vector2(50f + _scoreX, 10f), new Vector2(20f, 20f));
+
+            string s = "" + PlayerControllerScript.action.distance;
+
+            font.DrawNumber(PlayerControllerScript.action.distance, new Vector2(450 - 20 * s.Length + _disX, 10f), new Vector2(20f, 20f));
+
+            GUI.DrawTexture(new Rect(445f + _disX, 5, 30f, 30f), meterSymboleTexture);
+
+
+            GUI.skin = buttonSkin;
+
+            if (isPause)
+            {
+
+                pause.Pause();
+
+            }
+
+            GUI.skin = pauseSkin;
+
+            // Pause hands the current boost index and count to the pause menu and stops time by
+            // setting timeScale to 0.
+            if (GUI.Button(new Rect(425 + _disX, 745, 50, 50), string.Empty))
+            {
+
+                pause.index = index;
+                pause.count = count;
+
+                Time.timeScale = 0f;
+                isPause = true;
+
+            }
+
+            // When a boost is about to end, its box shows 5 of every 10 Update frames, so it
+            // blinks.
+            if (blink % 10 < 5 && _blink)
+            {
+                ExtraUI();
+            }
+
+            if (!_blink)
+            {
+                ExtraUI();
+            }
+			
+		}
+		
+        if (openSubmenu)
+        {
+
+            // Slides the submenu between -120 and 0 at 200 units per second, clamped at both ends.
+            if (menuPosY < 0)
+            {
+                menuPosY += 200 * Time.deltaTime;
+            }
+
+            if (menuPosY >= 0)
+            {
+                menuPosY = 0f;
+            }
+
+        }
+        else
+        {
+
+            if (menuPosY > -120)
+            {
+                menuPosY -= 200 * Time.deltaTime;
+            }
+
+
+            if (menuPosY <= -120f)
+            {
+                menuPosY = -120f;
+            }
+
+        }
+
+        // The best-distance bar is shown only once a best distance has been stored.
+        if (PlayerData.action.maxDistance > 0f)
+        {
+            distanceShow();
+        }
+       
+        menuSkin.textArea.alignment = TextAnchor.MiddleCenter;
+
+        if (showParachute)
+        {
+
+            ParachuteGUI();
+
+        }
+
+
+    }
+
+    /// <summary>
+    /// Steps through the mockup screens in a ring: a tap on screen n shows n+1, and the last
+    /// returns to the first.
+    /// </summary>
+    void mainmenu()
+    {
+
+        GUI.skin = blankSkin;
+
+        easingIndex = 0;
+
+        CacheRect(new Rect(75, 0, 330, 56));
+        if (mockboo[0] && GUI.Button(GetScalableRect(), mockups[0]))
+        {
+            DoScalingEffect();
+            mockboo[0] = false;
+            mockboo[1] = true;
+            mockboo[2] = false;
+            mockboo[3] = false;
+            mockboo[4] = false;
+        }
+
+        if (mockboo[1])
+        {
+
+            easingIndex = 1;
+
+            CacheRect(new Rect(78, 0, 324, 339));
+            if (GUI.Button(GetScalableRect(), mockups[1]))
+            {
+                DoScalingEffect();
+                mockboo[0] = false;
+                mockboo[1] = false;
+                mockboo[2] = true;
+                mockboo[3] = false;
+                mockboo[4] = false;
+            }
+
+        }
+        else
+        {
+
+
+            if (mockboo[2])
+            {
+
+                easingIndex = 2;
+
+                CacheRect(new Rect(0, 0, 481, 850));
+                if (GUI.Button(GetScalableRect(), mockups[2]))
+                {
+                    DoScalingEffect();
+                    mockboo[0] = false;
+                    mockboo[1] = false;
+                    mockboo[2] = false;
+                    mockboo[3] = true;
+                    mockboo[4] = false;
+                }
+            }
+            else
+            {
+
+                if (mockboo[3])
+                {
+                    easingIndex = 3;
+
+                    CacheRect(new Rect(18f, 0, 444f, 543));
+
+                    if (GUI.Button(GetScalableRect(), mockups[3]))
                     {
-                        SoundControl.action.PlayOnesShot("click");
-                        PlayerControllerScript.action.HinddenPlayer(false);
-                        TabToPlay.gameObject.SetActive(true);
-                        StopFr();
-                        open = false;
-                        // open was just set to false, so this always selects drop-down icon 0.
-                        indexDD = open ? 1 : 0;
-                        PlayerData.action.LoadData();
-                        if (PlayerData.action.all_booster > 0)
+
+                        DoScalingEffect();
+                        mockboo[0] = false;
+                        mockboo[1] = false;
+                        mockboo[2] = false;
+                        mockboo[3] = false;
+                        mockboo[4] = true;
+                    }
+
+                }
+                else
+                {
+
+                    if (mockboo[4])
+                    {
+                        easingIndex = 4;
+
+                        CacheRect(new Rect(18, 0, 444, 542));
+                        if (GUI.Button(GetScalableRect(), mockups[4]))
                         {
-                            PlayerControllerScript.action.BoosterPrefab.gameObject.SetActive(true);
-                            PlayerControllerScript.action.BoosterEffect[0].gameObject.SetActive(false);
-                            PlayerControllerScript.action.BoosterEffect[1].gameObject.SetActive(false);
+                            DoScalingEffect();
+                            mockboo[0] = true;
+                            mockboo[1] = false;
+                            mockboo[2] = false;
+                            mockboo[3] = false;
+                            mockboo[4] = false;
+
                         }
                     }
                 }
-	            if(currentY < 70f)
-	            {
-	                currentY += speed *Time.deltaTime;
-	                
-	                if(currentY > 70f)
-	                    currentY = 70f;
-	            }
-	        }
-	    }else
-	    {
-	        if(currentY > -1000f)
-	        {
-	            currentY -= speed *Time.deltaTime;
-	            
-	            if(currentY < -1000f)
-	                currentY = -1000f;
-	        }
-	        if(currentYHeader > -200f)
-	        {
-	            currentYHeader -= speed *Time.deltaTime;
-	            
-	            if(currentYHeader < -200f)
-	                currentYHeader = -200f;
-	        }
-	    }
-	    
-	}
-	void OnGUI()
-	{
-        if (!GUIResultScript.action.show) {
-	        if(show && !GUIResultScript.action.isResult && !CharacterSelectionScript.action.show)
-	        {
-	            TopMenu();
-	        }
-            
-            if(showMenuControl && !GUIResultScript.action.isResult && !CharacterSelectionScript.action.show)
+
+
+            }
+        }
+
+    }
+
+
+
+    void ExtraUI()
+    {
+
+        GUI.skin = extraSkin;
+
+        // Boost takes priority over blow-up, then magnet; if none is above zero, index and count
+        // keep their last values.
+        if (PlayerControllerScript.action.currentStatus != 0 || PlayerControllerScript.action.currentExtras != 0 || PlayerControllerScript.action.boost)
+        {
+            if (PlayerControllerScript.action.delayBooster > 0)
             {
-                ControlMenu();
+
+                index = 0;
+                count = PlayerControllerScript.action.delayBooster;
+
             }
+            else
+            {
+
+                if (PlayerControllerScript.action.delayBlowUp > 0)
+                {
+
+                    index = 1;
+                    count = (int)PlayerControllerScript.action.delayBlowUp;
+
+                }
+                else
+                {
+
+                    if (PlayerControllerScript.action.delayMagnet > 0)
+                    {
+
+                        index = 2;
+                        count = (int)PlayerControllerScript.action.delayMagnet;
+
+                    }
+                }
+            }
+
+            // A count of 1 or less starts the blinking; count is truncated, so 1.9 counts as 1.
+            if (count > 1)
+            {
+                _blink = false;
+            }
+            else
+            {
+
+                _blink = true;
+
+            }
+
+            GUI.DrawTexture(new Rect(215, 5, 50, 50), extraBox[index]);
+            GUI.DrawTexture(new Rect(215, 5, 50, 50), ExtraBorder);
+            extraSkin.label.alignment = TextAnchor.MiddleCenter;
+
+            GUI.Label(new Rect(232, 20, 50, 50), count.ToString());
+
         }
-        
-    }
-    void ControlMenu()
-    {
-        // Runs on every OnGUI pass while the control menu shows, so the first-play flag and these
-        // state writes repeat every frame.
-        PlayerPrefs.SetInt("firstplay", 0);
-        TabToPlay.gameObject.SetActive(false);
-        PlayerControllerScript.action.HinddenPlayer(true);
-        showMenuControl = true;
-        showFrontBoBo = false;
-        show = false;
-        
-        // easingIndex and CacheRect/GetScalableRect come from the base class; each button caches
-        // its rect before drawing.
-        easingIndex = 0;
-        SetUpGUIMatrix.Resolution(480, 800);
-		GUI.skin = blankSkin;
-        GUI.DrawTexture(new Rect(240 - contrRect.width/2, contrRect.y, contrRect.width, contrRect.height), controlBcgr);
-        CacheRect(new Rect(tiltRect.x ,
-            tiltRect.y,
-            tiltRect.width,
-            tiltRect.height));
-		
-		if(GUI.Button(GetScalableRect(),tiltBtn))
-		{
-			DoScalingEffect();
-            print("tilt");
-            // "Tilt" stores 1 for tilt and 0 for touch, matching controlMode.
-            PlayerPrefs.SetInt("Tilt", 1);
-            PlayerControllerScript.action.controlMode = 1;
-            SoundControl.action.PlayOnesShot("click");
-            showMenuControl = false;
-            show = true;
-            open = false;
-            TabToPlay.gameObject.SetActive(true);
-            PlayerControllerScript.action.HinddenPlayer(false);
-            Time.timeScale = 1f;
-		}
-        CacheRect(new Rect(touchRect.x ,
-            touchRect.y,
-            touchRect.width,
-            touchRect.height));
-		if(GUI.Button(GetScalableRect(),touchBtn))
-		{
-			DoScalingEffect();
-            print("touch");
-            PlayerPrefs.SetInt("Tilt", 0);
-            PlayerControllerScript.action.controlMode = 0;
-            SoundControl.action.PlayOnesShot("click");
-            showMenuControl = false;
-            show = true;
-            open = false;
-            TabToPlay.gameObject.SetActive(true);
-            PlayerControllerScript.action.HinddenPlayer(false);
-            Time.timeScale = 1f;
-		}
-    }
-    
-    void ShowSetting(bool fromMenu)
-    {
-        ControlMenu();
+
+
     }
 
-    void TopMenu()
+    /// <summary>
+    /// Window callback: REPLAY resumes at normal time, EXIT restores time then reloads PlayScene.
+    /// </summary>
+    void Pause(int windowID)
     {
-        easingIndex = 0;
-        SetUpGUIMatrix.Resolution(480, 800);
-		GUI.skin = blankSkin;
-		GUI.DrawTexture(new Rect(240 - bgRect.width/2, bgRect.y + currentY, bgRect.width , bgRect.height), DropDown);
-        
-	    if (open) {
-            
-	    	CacheRect(new Rect(240 - fpRect.width/2, fpRect.y+ currentY, fpRect.width, fpRect.height));
-	    	// The extra "&& open" checks are evaluated after the button call, so the button still
-	    	// draws but only acts while open.
-	    	if(GUI.Button(GetScalableRect(), ShopBtn) && open) {
-	    		DoScalingEffect();
-                
-                SoundControl.action.PlayOnesShot("click");
-                SoundControl.action.PlayLoopSound("Icemall Sound");
-                GameProjectorScript.action.LoadGameSetting();
-                PlayerControllerScript.action.indexCharacter = PlayerPrefs.GetInt("currentIndexCharacter");
-                
-                chaScript.ShowCharacter();
-                
-                PlayerData.action.LoadData();
-                if (PlayerData.action.all_booster > 0) {
-                    PlayerControllerScript.action.BoosterPrefab.gameObject.SetActive(true);
-                    PlayerControllerScript.action.BoosterEffect[0].gameObject.SetActive(false);
-                    PlayerControllerScript.action.BoosterEffect[1].gameObject.SetActive(false);
-                }
-	    	}
-            
-            CacheRect(new Rect(fbRect.x, fbRect.y + currentY, fbRect.width , fbRect.height));
-	    	if(GUI.Button(GetScalableRect(), FbBtn))
-	    	{
-	    		DoScalingEffect();
-	    		SoundControl.action.PlayOnesShot("click");
-	    		Application.OpenURL("https://social.example/pages/game-page");
-	    	}
-            
-            CacheRect(new Rect(msRect.x, msRect.y + currentY, msRect.width , msRect.height));
-	    	if(GUI.Button(GetScalableRect(), SpkBtn[indexSP]) && open) {
-	    		DoScalingEffect();
-	    		
-                SoundControl.action.PlayOnesShot("click");
-                SoundControl.action.SwitchOneShort();
-                // Icon index 0 means on, 1 means off, read back after the toggle.
-                indexSP = SoundControl.isSound ? 0 : 1;
-	    	}
-            CacheRect(new Rect(240 - sdRect.width/2, sdRect.y + currentY, sdRect.width, sdRect.height));
-		    if(GUI.Button(GetScalableRect(),SndBtn[indexSD]) && open)
-		    {
-                SoundControl.action.PlayOnesShot("click");
-                SoundControl.action.SwitchBackground();
-                indexSD = SoundControl.isSoundLoop ? 0 : 1;
-			    DoScalingEffect();
-		    }
-            
-            CacheRect(new Rect(240 - setRect.width/2, setRect.y + currentY, setRect.width, setRect.height));
-	    	// SETTING BUTTON
-	    	if(GUI.Button(GetScalableRect(), SettingBtn) && open) {
-                showMenuControl = true;
-                SoundControl.action.PlayOnesShot("click");
-                DoScalingEffect();
-	    	}
-            
-            CacheRect(new Rect(240 - exRect.width/2, exRect.y + currentY, exRect.width , exRect.height));
-	    	// EXIT BUTTON
-	    	if(GUI.Button(GetScalableRect(),ExtBtn) && open) {
-	    		DoScalingEffect();
-                SoundControl.action.PlayOnesShot("click");
-                GameProjectorScript.action.Fading = true;
-                GameProjectorScript.action.exit = true;
-	    	}
-	    }
-        else 
-        {
-            // When closed only the drop-down toggle and header remain, drawn with a different
-            // easing index.
-            easingIndex = 5;
-        }
-        // The drop-down button and the header logo toggle the same way; with short-circuit ||, the
-        // header button is not drawn on a frame when the drop-down button was clicked.
-        if (GUI.Button(new Rect(240 - ddRect.width/2, ddRect.y+currentY, ddRect.width, ddRect.height),DdBtn[indexDD]) ||
-           GUI.Button(new Rect(240 - mnRect.width/2, mnRect.y + currentYHeader, mnRect.width, mnRect.height),MenuLogo)) {
-			
-			    SoundControl.action.PlayOnesShot("click");
-			
-            if (!open) {
-                // The punch sound is delayed 0.15 s so it follows the panel drop.
-                TimerAlarm.LazyTimer(0.15f, delegate { SoundControl.action.ForcePlayOneShot("punch");});
-            }
-				open = !open;
-                indexDD = open ? 1 : 0;
-				if(open)
-                {
-                    StartFr();
-                    PlayerControllerScript.action.HinddenPlayer(true);
-                    TabToPlay.gameObject.SetActive(false);
-                }else
-                {
-                    StopFr();
-                    PlayerControllerScript.action.HinddenPlayer(false);
-                    TabToPlay.gameObject.SetActive(true);
-                }
-				// Icons are resynced on every toggle in case sound state changed elsewhere.
-				indexSP = SoundControl.isSound ? 0 : 1;
-                
-				indexSD = SoundControl.isSoundLoop ? 0 : 1;
-			}
-        GUI.DrawTexture(new Rect(240 - logoRect.width/2, logoRect.y + currentY, logoRect.width, logoRect.height), Logo);
-        if(showFrontBoBo)
-            GUI.DrawTexture(new Rect(frBREct.x, frBREct.y + frPosY, frBREct.width, frBREct.height),frontBobo);
-    }
-    
-    public void StartFr()
-    {
-        // indexCharacter must be a valid index into animals and its texture array must not be
-        // empty.
-        frTexture = animals[PlayerControllerScript.action.indexCharacter].texure;
-        frIndex = 0;
-        frPosY = 0;
-        frontBobo = frTexture[frIndex];
-        // The coroutines are started by name so StopFr can stop them with StopCoroutine(string).
-        StartCoroutine("rate");
-    }
-    public void StopFr()
-    {
-        
-        // Closing recenters the player horizontally.
-        Vector3 pos = PlayerControllerScript.action.GetCurrentPosition();
-        pos.x = 0;
-        PlayerControllerScript.action.SetPosition(pos);
-        StopCoroutine("rate");
-        StopCoroutine("down");
-    }
-    IEnumerator rate()
-	{
-		yield return new WaitForSeconds(frDelay);
-        frIndex ++;
-        // Each frame restarts the coroutine after frDelay; after the last frame the sprite starts
-        // sliding down.
-        if (frIndex < frTexture.Length) {
-	        frontBobo = frTexture[frIndex];
-	   	    StartCoroutine("rate");
-        }else
-        {
-            StartCoroutine("down");
-        }
-	}
-    IEnumerator down()
-	{
-		yield return new WaitForSeconds(downDelay);
-        frPosY += downSpeed;
-        // The sprite moves downSpeed per step until frPosY reaches 165; a zero or negative
-        // downSpeed never stops.
-        if(frPosY < 165)
-	   	    StartCoroutine("down");
-	}
-}
+        easingIndex = 5;
 
-[System.Serializable]
-public class animalTexture {
-    public Texture2D[] texure;
+        CacheRect(new Rect(100f, 100f, 200f, 100f));
+        if (GUI.Button(GetScalableRect(), "REPLAY"))
+        {
+            DoScalingEffect();
+            Time.timeScale = 1f;
+            isPause = false;
+        }
+
+        CacheRect(new Rect(100f, 250f, 200f, 100f));
+        if (GUI.Button(GetScalableRect(), "EXIT"))
+        {
+            DoScalingEffect();
+            Time.timeScale = 1f;
+            Application.LoadLevel("PlayScene");
+        }
+
+        GUI.DragWindow(new Rect(0, 0, 10000, 10000));
+
+
+    }
+
+    void ParachuteGUI()
+    {
+
+        GUI.skin = blueBtn;
+
+        GUILayout.BeginArea(new Rect(50, 200, 400, 400));
+
+        GUILayout.Label("Do you want to use Parachute? " + "\nYou have parachute : " + PlayerData.action.all_booster, GUILayout.Height(200));
+
+        GUILayout.BeginHorizontal();
+
+        // Yes spends one all_booster, jumps with force 50 and marks the parachute as used before
+        // time resumes.
+        if (GUILayout.Button("Yes", GUILayout.Height(60), GUILayout.Width(60)))
+        {
+            PlayerData.action.all_booster--;
+            PlayerControllerScript.action.SetJump(50f);
+            PlayerControllerScript.action.used_para = true;
+            action.showParachute = false;
+            Time.timeScale = 1f;
+        }
+
+        if (GUILayout.Button("No", GUILayout.Height(60), GUILayout.Width(60)))
+        {
+            PlayerControllerScript.action.PlayerDie();
+            action.showParachute = false;
+            Time.timeScale = 1f;
+        }
+
+        GUILayout.EndHorizontal();
+
+        GUILayout.EndArea();
+
+    }
+
+    void EmercyGUI()
+    {
+
+
+        GUI.skin = emercyBtn;
+
+        if (GUI.Button(new Rect(5 + emercyX, 745, 80, 50), string.Empty))
+        {
+
+            // A thruster is used only with stock above zero and a living player; using the last
+            // one hides the button.
+            if (PlayerData.action.all_thruster > 0 && PlayerControllerScript.action.die == false)
+            {
+                PlayerData.action.all_thruster--;
+                if (PlayerData.action.all_thruster <= 0)
+                {
+                    showEmercy = false;
+                }
+                PlayerControllerScript.action.SetJump(50f);
+
+                // A thruster used mid-parachute ends the parachute state.
+                if (PlayerControllerScript.action.isParachuting)
+                {
+                    PlayerControllerScript.action.ResetParachute();
+                }
+                print("Use Emercy");
+            }
+
+        }
+
+        GUI.Label(new Rect(48 + emercyX, 750, 81, 60), "" + PlayerData.action.all_thruster);
+
+    }
+
+    void distanceShow()
+    {
+
+        GUI.skin = fontSkin;
+
+        // Right-aligns the best distance at 15 units per character of its text form.
+        string t = "" + maxDistance;
+
+        font.DrawNumber((int)maxDistance, new Vector2(480 - (15 * t.Length) + disbarPosX, posText.y), new Vector2(15, 15));
+
+        GUI.DrawTexture(new Rect(posDisBar.x + disbarPosX, posDisBar.y, 20, 457), disBar);
+
+        // The dot rises from posDisDot.y by currentDotPos; indexCharacter must be a valid index
+        // into disDot.
+        GUI.DrawTexture(new Rect(posDisDot.x + disbarPosX, posDisDot.y - currentDotPos, 30, 30), disDot[PlayerControllerScript.action.indexCharacter]);
+
+    }
+
 }
