@@ -156,8 +156,8 @@ public class GameSetting
 					}
 					SaveSettingLocal ();
 				} else if (status.Equals ("uptodate")) {
-					if (settings.ContainsKey ("setting_name")) {
-						setName = settings ["setting_name"].ToString ();
+					if (settings.ContainsKey ("settings_name")) {
+						setName = settings ["settings_name"].ToString ();
 					}
 					if (settings.ContainsKey ("main_countly_key")) {
 						Analytic.instance.SetCountlyActive (true);
