@@ -35,14 +35,14 @@ public class GameAnalytic : MonoBehaviour {
 	/// </summary>
 	public void StartPlayTime() {
 		duration = 0;
-		StartCoroutine(timeCount());
+		StartCoroutine("timeCount");
 		print("Start time : "+duration);
 	}
 
 	IEnumerator timeCount() {
 		yield return new WaitForSeconds(1.0f);
 		duration++;
-		StartCoroutine(timeCount());
+		StartCoroutine("timeCount");
 	}
 	
 	/// <summary>
@@ -238,7 +238,12 @@ public class GameAnalytic : MonoBehaviour {
 		Dictionary<string, string> segment = new Dictionary<string, string>();
 		segment.Add ("Extra", extra);
 		segment.Add ("Price", price.ToString());
-		print ("Anlytic BuyExtra:("+extra+","+price+")");
+		try{
+			Analytic.instance.PostEvent("BuyExtra",segment);
+			print ("Anlytic BuyExtra:("+extra+","+price+")");
+		}catch{
+			print("Analytic error : Can't PostEvent(\"BuyExtra\",segment)");
+		}
 	}
 	
 	public void StartGame(){
