@@ -100,6 +100,7 @@ public class GameProjectorScript : MonoBehaviour
 		// tap.
 		yield return new WaitForSeconds(delay);
 		GameAnalytic.action.StartPlayTime();
+		GameAnalytic.action.StartGame();
 		start = true;
 			Floor.gameObject.SetActive(false);
 			
