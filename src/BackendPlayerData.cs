@@ -3,7 +3,16 @@ using UnityEngine;
 
 public class BackendPlayerData
 {
-	public static BackendPlayerData instance = new BackendPlayerData ();
+	private static BackendPlayerData _instance;
+
+	public static BackendPlayerData instance {
+		get {
+			if (_instance == null) {
+				_instance = new BackendPlayerData ();
+			}
+			return _instance;
+		}
+	}
 
 	public string playerID;
 	public string playerName;
