@@ -100,7 +100,6 @@ public class GameProjectorScript : MonoBehaviour
 		// tap.
 		yield return new WaitForSeconds(delay);
 		GameAnalytic.action.StartPlayTime();
-		GameAnalytic.action.StartGame();
 		start = true;
 			Floor.gameObject.SetActive(false);
 			
@@ -141,6 +140,7 @@ public class GameProjectorScript : MonoBehaviour
 		print ("Heart spend!");
 		
 		Debug.Log("Hearth = "+Heart.instance.hearth +" Bonus : "+Heart.instance.bonusHearth);
+		GameAnalytic.action.StartGame();
 	}
 	
 	public void SetStart()
