@@ -62,7 +62,7 @@ namespace UnityEngine
 		{
 			if (t.IsArray) return t.GetArrayRank() == 1 && Serializable(t.GetElementType());
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
-			return t.IsPrimitive || t.IsEnum || t == typeof(string) || t.Namespace == "UnityEngine" || UserSerializable(t);
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.Namespace == "UnityEngine" || UserSerializable(t);
 		}
 
 		static bool UserSerializable(Type t)
