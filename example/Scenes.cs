@@ -11,19 +11,6 @@ public static class Scenes
 		Engine.RegisterScene("Demo", Demo);
 	}
 
-	static Texture2D Art(string name)
-	{
-		return new Texture2D(1, 1) { name = name };
-	}
-
-	static Texture2D[] Art(string name, int count)
-	{
-		Texture2D[] textures = new Texture2D[count];
-		for (int i = 0; i < count; i++)
-			textures[i] = Art(name + i);
-		return textures;
-	}
-
 	static T Kept<T>(string name) where T : MonoBehaviour
 	{
 		GameObject go = new GameObject(name);
@@ -102,22 +89,22 @@ public static class Scenes
 		menu.homeRotate = Rotator("HomeCharacter");
 		menu.shopRotate = Rotator("ShopCharacter");
 		menu.fadeSpeed = 0.04f;
-		menu.blackbar = Art("blackbar");
+		menu.blackbar = Prefabs.Art("blackbar");
 		menu.up_gx = 32.5f;
-		menu.buttonShadow = Art("buttonShadow");
-		menu.buttonMask = Art("buttonMask");
-		menu.home = Art("home");
-		menu.cloth = Art("cloth");
-		menu.extra = Art("extra");
-		menu.shop = Art("shop");
-		menu.maskShop = Art("maskShop");
+		menu.buttonShadow = Prefabs.Art("buttonShadow");
+		menu.buttonMask = Prefabs.Art("buttonMask");
+		menu.home = Prefabs.Art("home");
+		menu.cloth = Prefabs.Art("cloth");
+		menu.extra = Prefabs.Art("extra");
+		menu.shop = Prefabs.Art("shop");
+		menu.maskShop = Prefabs.Art("maskShop");
 		menu.posCusShopX = 114;
 		menu.posCusShopY = 12;
 		menu.sizeShop = new Vector2(80, 80);
 		menu.capShop = 6;
-		menu.itemBox = Art("itemBox");
-		menu.itemBlackground = Art("itemBlackground");
-		menu.customPartTextures = Art("customPartTextures", 5);
+		menu.itemBox = Prefabs.Art("itemBox");
+		menu.itemBlackground = Prefabs.Art("itemBlackground");
+		menu.customPartTextures = Prefabs.Art("customPartTextures", 5);
 		menu.tapShopPos = new Vector2(15, 276);
 		menu.tapShopSize = new Vector2(90, 44);
 
@@ -127,7 +114,7 @@ public static class Scenes
 			balloon.transform.localScale = new Vector3(1, -1.25f, 1) * 1.5f;
 			balloon.AddComponent<Renderer>();
 			BalloonScript look = balloon.AddComponent<BalloonScript>();
-			look.textures = Art("textures", 3);
+			look.textures = Prefabs.Art("textures", 3);
 			DRABETROMovingUpScript move = balloon.AddComponent<DRABETROMovingUpScript>();
 			move.speed = 3;
 			BalloonMenuScript balloonMenu = balloon.AddComponent<BalloonMenuScript>();
