@@ -13,7 +13,5 @@ namespace UnityEngine
 		{
 			return new Matrix4x4 { translation = pos, rotation = q, scale = s };
 		}
-
-		public Vector3 MultiplyPoint(Vector3 p) { return rotation * Vector3.Scale(p, scale) + translation; }
 	}
 }

@@ -24,24 +24,6 @@ namespace UnityEngine
 
 		public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				double sx = 2.0 * (w * x - y * z);
-				double ex = System.Math.Abs(sx) >= 1.0 ? System.Math.Sign(sx) * System.Math.PI / 2 : System.Math.Asin(sx);
-				double ey = System.Math.Atan2(2.0 * (w * y + x * z), 1.0 - 2.0 * (x * x + y * y));
-				double ez = System.Math.Atan2(2.0 * (w * z + x * y), 1.0 - 2.0 * (x * x + z * z));
-				return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
-			}
-		}
-
-		static float Wrap(double radians)
-		{
-			float d = (float)(radians * Mathf.Rad2Deg) % 360f;
-			return d < 0f ? d + 360f : d;
-		}
-
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(
