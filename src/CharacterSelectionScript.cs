@@ -235,8 +235,8 @@ public class CharacterSelectionScript : MonoWithGUIButtonScale {
 						PlayerControllerScript.action.SetCharacter(index);
 						animalButton[index].current = animalButton[index].selected;
 						showPopup = false;
-						// Saves only unlock flags; the deducted gold is not saved here.
 						SaveLockedCharacter();
+						PlayerData.action.SaveData();
 					}
 				}else if(buyIndexLevel ==1){
 					if(Heart.instance.hearth + Heart.instance.bonusHearth>0 ){
