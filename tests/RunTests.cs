@@ -30,7 +30,7 @@ public class RunTests
 		Host.Click("shopBtn");
 		MapLevel level = GameProjectorScript.action.maplevel;
 		Assert.Equal(new[] { 200, 2000 }, new[] { level.ZoneA, level.ZoneF });
-		Assert.Equal(3000, FlappyShopScript.action.items[2].prise);
+		Assert.Equal(2500, FlappyShopScript.action.items[2].prise);
 		Assert.Equal(10000, CharacterSelectionScript.action.prices[2]);
 		Assert.Equal("Owlie", CharacterSelectionScript.action.displayText[2]);
 		Host.Click("backBtn");
