@@ -41,7 +41,6 @@ namespace UnityEngine
 		{
 			drawn.Clear();
 			GUI.click = click;
-			GUILayout.NewFrame();
 			ResetState();
 		}
 

@@ -17,17 +17,10 @@ namespace UnityEngine
 		{
 			public Rect rect;
 			public bool horizontal;
-			public float cursor, across, fixedWidth, stretchWidth;
-			public int key, stretch;
-			public List<KeyValuePair<GUIRecord, float>> items = new List<KeyValuePair<GUIRecord, float>>();
+			public float cursor, across;
 		}
 
 		static readonly List<Group> stack = new List<Group>();
-		// Per horizontal group of the last frame: (fixed width, number of stretching controls), to size this frame's row.
-		static readonly Dictionary<int, KeyValuePair<float, int>> lastRows = new Dictionary<int, KeyValuePair<float, int>>();
-		static int rowCount;
-
-		internal static void NewFrame() { rowCount = 0; }
 
 		internal static void Reset()
 		{
@@ -53,10 +46,9 @@ namespace UnityEngine
 				g.cursor += height;
 				return v;
 			}
-			float width = w ?? g.stretchWidth;
+			// A control with no Width takes the rest of the row.
+			float width = w ?? System.Math.Max(0f, g.rect.width - g.cursor);
 			GUIRecord r = GUI.Record(kind, new Rect(g.rect.x + g.cursor, g.rect.y, width, height), text, image);
-			g.items.Add(new KeyValuePair<GUIRecord, float>(r, w ?? -1f));
-			if (w.HasValue) g.fixedWidth += width; else g.stretch++;
 			g.cursor += width;
 			if (height > g.across) g.across = height;
 			return r;
@@ -75,11 +67,7 @@ namespace UnityEngine
 
 		public static void Space(float pixels)
 		{
-			Group g = Top;
-			g.cursor += pixels;
-			if (!g.horizontal) return;
-			g.fixedWidth += pixels;
-			g.items.Add(new KeyValuePair<GUIRecord, float>(null, pixels));
+			Top.cursor += pixels;
 		}
 
 		public static void BeginArea(Rect screenRect) { BeginArea(screenRect, null); }
@@ -95,14 +83,10 @@ namespace UnityEngine
 		public static void BeginHorizontal()
 		{
 			Group p = Top;
-			Group g = new Group { horizontal = true, key = rowCount++ };
+			Group g = new Group { horizontal = true };
 			g.rect = p.horizontal
 				? new Rect(p.rect.x + p.cursor, p.rect.y, p.rect.width - p.cursor, 0f)
 				: new Rect(p.rect.x, p.rect.y + p.cursor, p.rect.width, 0f);
-			KeyValuePair<float, int> last;
-			g.stretchWidth = lastRows.TryGetValue(g.key, out last) && last.Value > 0
-				? System.Math.Max(0f, (g.rect.width - last.Key) / last.Value)
-				: g.rect.width;
 			stack.Add(g);
 		}
 
@@ -110,22 +94,8 @@ namespace UnityEngine
 		{
 			Group g = Top;
 			stack.RemoveAt(stack.Count - 1);
-			lastRows[g.key] = new KeyValuePair<float, int>(g.fixedWidth, g.stretch);
-			float stretchWidth = g.stretch > 0 ? System.Math.Max(0f, (g.rect.width - g.fixedWidth) / g.stretch) : 0f;
-			float x = g.rect.x;
-			foreach (KeyValuePair<GUIRecord, float> item in g.items)
-			{
-				float width = item.Value >= 0f ? item.Value : stretchWidth;
-				if (item.Key != null)
-				{
-					Rect r = GUI.ToScreen(new Rect(x, g.rect.y, width, 0f));
-					item.Key.rect.x = r.x;
-					item.Key.rect.width = r.width;
-				}
-				x += width;
-			}
 			Group p = Top;
-			p.cursor += p.horizontal ? x - g.rect.x : g.across;
+			p.cursor += p.horizontal ? g.cursor : g.across;
 		}
 	}
 }
