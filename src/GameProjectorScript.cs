@@ -441,8 +441,8 @@ public class GameProjectorScript : MonoBehaviour
 	}
 	
 	void CheckFirstPlay(){
-		// Sound and loop preferences are switched back on every time this scene starts.
-		PlayerPrefs.SetInt("sound",1);
-		PlayerPrefs.SetInt("soundLoop",1);
+		// Sound and loop preferences are switched on for a first play; a saved choice is kept.
+		PlayerPrefs.SetInt("sound",PlayerPrefs.GetInt("sound",1));
+		PlayerPrefs.SetInt("soundLoop",PlayerPrefs.GetInt("soundLoop",1));
 	}
 }

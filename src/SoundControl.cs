@@ -7,7 +7,7 @@ public class SoundControl : MonoBehaviour
 		public string _str;
 
 		/// <summary>
-		/// LoadSound in Start replaces these defaults. With no saved keys, GetInt returns 0, so
+		/// LoadSound, when the shared instance is built, replaces these defaults. With no saved keys, GetInt returns 0, so
 		/// both switches read as off.
 		/// </summary>
 		private static bool _isSound = true;
@@ -50,6 +50,7 @@ public class SoundControl : MonoBehaviour
 								var go = (GameObject)Instantiate (Resources.Load ("SoundControl/SoundControl"), Vector3.zero, Quaternion.identity);
 								sharedInstance = go.GetComponent<SoundControl> ();
 								go.name = "SoundControl";
+								sharedInstance.LoadSound ();
 						} 
 					
 						return sharedInstance;
@@ -71,7 +72,6 @@ public class SoundControl : MonoBehaviour
 				audioOne = go.GetComponent<AudioSource> ();
 				audioOne.playOnAwake = false;
 				audioOne.loop = false;
-				LoadSound ();
 		}
 
 		//Methods

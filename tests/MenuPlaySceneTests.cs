@@ -142,9 +142,10 @@ public class MenuPlaySceneTests
 	}
 
 	[Fact]
-	public void OneShotCooldownAndSceneStartSwitchesSoundOn()
+	public void OneShotCooldownAndSoundChoiceKeptAcrossScenesAndRestarts()
 	{
 		Host.ToPlay();
+		Assert.True(SoundControl.isSound && SoundControl.isSoundLoop);
 		SoundControl sound = SoundControl.action;
 		sound.PlayOnesShot("click");
 		sound.PlayOnesShot("punch");
@@ -157,7 +158,13 @@ public class MenuPlaySceneTests
 		SoundControl.isSound = SoundControl.isSoundLoop = false;
 		Application.LoadLevel("PlayScene");
 		Host.Run(0.1f);
-		Assert.True(SoundControl.isSound && SoundControl.isSoundLoop);
-		Assert.Equal(2, Pref("sound") + Pref("soundLoop"));
+		Assert.False(SoundControl.isSound || SoundControl.isSoundLoop);
+		PlayerPrefs.Save();
+		Host.ToPlay(Application.persistentDataPath);
+		Assert.DoesNotContain("Play Menu Sound", Host.Printed);
+		Click("dropDownOpen");
+		Host.Run(0.4f);
+		Assert.True(Host.Shows("soundOff") && Host.Shows("musicOff"));
+		Assert.Equal(0, Pref("sound") + Pref("soundLoop"));
 	}
 }
