@@ -85,6 +85,8 @@ public class GameProjectorScript : MonoBehaviour
 	public IEnumerator StartGame(float delay)
 	{
 		PlayerData.action.LoadData();
+		LoadGameSetting();
+		PlayerControllerScript.action.indexCharacter = PlayerPrefs.GetInt("currentIndexCharacter");
 		// One parachute is spent and saved as soon as any are owned. A thruster only sets the flag
 		// and is not decremented here.
 		PlayerControllerScript.action.used_para = PlayerData.action.all_parachute>0?true:false;

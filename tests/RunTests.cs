@@ -25,20 +25,15 @@ public class RunTests
 		FlappyShopScript.action.items[2].prise = 1;
 		CharacterSelectionScript.action.prices[2] = 1;
 		CharacterSelectionScript.action.displayText[2] = "";
-		Host.Click("dropDownOpen");
-		Host.Run(0.4f);
-		Host.Click("shopBtn");
+		PlayerPrefs.SetInt("all_parachute", 2);
+		PlayerPrefs.SetInt("all_thruster", 1);
+		PlayerPrefs.SetInt("all_booster", 1);
+		Host.TapToStart();
 		MapLevel level = GameProjectorScript.action.maplevel;
 		Assert.Equal(new[] { 200, 2000 }, new[] { level.ZoneA, level.ZoneF });
 		Assert.Equal(2500, FlappyShopScript.action.items[2].prise);
 		Assert.Equal(10000, CharacterSelectionScript.action.prices[2]);
 		Assert.Equal("Owlie", CharacterSelectionScript.action.displayText[2]);
-		Host.Click("backBtn");
-
-		PlayerPrefs.SetInt("all_parachute", 2);
-		PlayerPrefs.SetInt("all_thruster", 1);
-		PlayerPrefs.SetInt("all_booster", 1);
-		Host.TapToStart();
 		Assert.True(GameProjectorScript.action.start);
 		Assert.Equal(4, Heart.instance.hearth);
 		Assert.Contains("Heart spend!", Host.Printed);
@@ -89,12 +84,12 @@ public class RunTests
 		Transform[] chunks = MapControlScript.action.MapGroup.Cast<Transform>().ToArray();
 		Assert.Equal(5, chunks.Length);
 		Assert.All(chunks, c => Assert.StartsWith("GroupA0", c.name));
+		Host.TapToStart();
 		MapLevel level = GameProjectorScript.action.maplevel;
 		level.ZoneA = 5;
 		level.ZoneB = 10;
 		level.ZoneD = 15;
 		level.ZoneE = 1000;
-		Host.TapToStart();
 		Host.Run(2.2f);
 		Assert.True(chunks[0] == null);
 		Assert.Equal(5, MapControlScript.action.mapCount);
@@ -108,14 +103,14 @@ public class RunTests
 	public void MissileAndUfoComeWithWarningsPastTheirZones()
 	{
 		Host.ToPlay();
-		MapLevel level = GameProjectorScript.action.maplevel;
-		level.ZoneA = level.ZoneC = level.ZoneF = 10;
 		SpawnMeteoriteScript.action.delay = 0;
 		SpawnMeteoriteScript.action.delayVariety = 0.1f;
 		SpawnUFOScript.action.delay = -9.9f;
 		SpawnMeteoriteScript.action.meteoritePrefab.GetComponent<MeteoriteScript>().fogus_Delay = 0.3f;
 		SpawnUFOScript.action.meteoritePrefab.GetComponent<UFOScript>().fogus_Delay = 0.3f;
 		Host.TapToStart();
+		MapLevel level = GameProjectorScript.action.maplevel;
+		level.ZoneA = level.ZoneC = level.ZoneF = 10;
 		MeteoriteScript missile = null;
 		UFOScript ufo = null;
 		for (int i = 0; i < 100 && (!missile || !ufo); i++) {
