@@ -88,7 +88,7 @@ public class GameProjectorScript : MonoBehaviour
 		LoadGameSetting();
 		PlayerControllerScript.action.indexCharacter = PlayerPrefs.GetInt("currentIndexCharacter");
 		// One parachute is spent and saved as soon as any are owned. A thruster only sets the flag
-		// and is not decremented here.
+		// here; one is taken when it revives the player.
 		PlayerControllerScript.action.used_para = PlayerData.action.all_parachute>0?true:false;
 		if(PlayerControllerScript.action.used_para){
 			PlayerData.action.all_parachute--;

@@ -101,12 +101,14 @@ public class RuleTests
 	{
 		StartRun();
 		p.used_thruster = true;
+		PlayerData.action.all_thruster = 1;
 		Fall();
 		Assert.False(p.die);
 		Host.Run(0.5f);
 		Assert.True(p.thruster);
 		Assert.False(p.used_thruster);
 		Assert.Contains("UseExtra:(Thruster)", Host.Printed);
+		Assert.Equal(0, PlayerPrefs.GetInt("all_thruster"));
 
 		Host.Run(3);
 		Fall();
