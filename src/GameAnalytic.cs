@@ -34,6 +34,7 @@ public class GameAnalytic : MonoBehaviour {
 	/// again.
 	/// </summary>
 	public void StartPlayTime() {
+		StopCoroutine("timeCount");
 		duration = 0;
 		StartCoroutine("timeCount");
 		print("Start time : "+duration);

@@ -49,5 +49,11 @@ public class AnalyticTests
 		GameAnalytic.action.StartPlayTime();
 		Host.Run(3.1f);
 		Assert.Equal("3", EndSession(5, 5)["duration"]);
+		// A run left through the pause menu's exit ends with no EndSession; the next start counts afresh.
+		GameAnalytic.action.StartPlayTime();
+		Host.Run(2);
+		GameAnalytic.action.StartPlayTime();
+		Host.Run(3.1f);
+		Assert.Equal("3", EndSession(5, 5)["duration"]);
 	}
 }
