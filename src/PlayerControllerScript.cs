@@ -833,7 +833,7 @@ public class PlayerControllerScript : MonoBehaviour
         currentExtras = Extra.magnet;
         delayMagnet = _delay;
         MagetPrefab.gameObject.SetActive(true);
-        StartCoroutine(CountMagnet());
+        StartCoroutine("CountMagnet");
     }
 
     public void StopMagnet()
@@ -881,7 +881,7 @@ public class PlayerControllerScript : MonoBehaviour
         {
 
         }
-        StartCoroutine(CountBlowUp());
+        StartCoroutine("CountBlowUp");
     }
 
     public void StopBlowUp()

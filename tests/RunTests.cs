@@ -151,6 +151,8 @@ public class RunTests
 		Assert.False(Host.Shows("resumeBtn"));
 		Assert.Equal(2, Count("Anlytic UseExtra:(Ice Barrier)"));
 		Assert.Equal(3, P.delayBlowUp);
+		Host.Run(1.05f);
+		Assert.Equal(2, P.delayBlowUp);
 
 		Put(GroundScript.Status.magnet);
 		Host.Run(1.1f);
@@ -158,6 +160,8 @@ public class RunTests
 		Host.Click("resumeBtn");
 		Assert.Equal(2, Count("Anlytic UseExtra:(Ice Vaccum)"));
 		Assert.Equal(2, P.delayMagnet);
+		Host.Run(1.05f);
+		Assert.Equal(1, P.delayMagnet);
 
 		P.delayBooster = 2;
 		Engine.Step();
