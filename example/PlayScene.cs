@@ -169,7 +169,9 @@ public static class PlayScene
 		menu.exRect = R(0, 240, 220, 45);
 		menu.ddRect = R(0, 295, 120, 30);
 		menu.logoRect = R(0, 330, 300, 60);
-		menu.mnRect = R(0, 150, 300, 100);
+		// The header slides up 200 when a run starts, off the screen; before that it sits between the closed
+		// drop-down toggle and the open panel's first button.
+		menu.mnRect = R(0, 48, 300, 30);
 		menu.contrRect = R(0, 190, 420, 230);
 		menu.tiltRect = R(80, 250, 150, 140);
 		menu.touchRect = R(250, 250, 150, 140);

@@ -52,6 +52,10 @@ public class RunTests
 		// The start jump alone tops out near y 22: higher needs bounces on the ice.
 		Assert.True(P.distance > 22, "distance " + P.distance);
 		Assert.True(GameProjectorScript.action.score > 0);
+		Assert.True(Host.Find("MenuLogo").rect.yMax <= 0);
+		Engine.Click(240, 30);
+		Engine.Step();
+		Assert.False(MenuGUIScript.action.open);
 
 		float x = P.transform.position.x;
 		Engine.Tilt(1);
@@ -129,6 +133,22 @@ public class RunTests
 		Assert.Contains("PlayOneShot Where is my ice - ufo flying", Host.Printed);
 		Assert.True(missile.warning == null && ufo.warning == null);
 		Assert.True(missile.moveDown && ufo.moveDown);
+	}
+
+	// setPosition puts a missile at z -5, in front of the player at z 0; one that meets the player still hits.
+	[Fact]
+	public void MissileThatMeetsThePlayerHits()
+	{
+		Host.ToPlay();
+		Host.TapToStart();
+		Transform missile = (Transform)Object.Instantiate(SpawnMeteoriteScript.action.meteoritePrefab);
+		Engine.Step();
+		Assert.Equal(-5, missile.position.z);
+		GameProjectorScript.action.score = 50;
+		missile.position = new Vector3(P.transform.position.x, P.transform.position.y, -5);
+		Engine.Step();
+		Assert.Contains("Where is my ice - polar impact", Host.Printed);
+		Assert.True(GameProjectorScript.action.score < 50);
 	}
 
 	// The HUD's pause button stops time; resume starts again the power-up the HUD counted down.
