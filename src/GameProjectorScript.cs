@@ -147,6 +147,7 @@ public class GameProjectorScript : MonoBehaviour
 	
 	public void SetStart()
 	{
+		clickable = false;
 		camera =GameObject.FindGameObjectWithTag("MainCamera").transform.GetComponent<Camera>();
 		StartCoroutine(StartGame(0.1f));
 	}

@@ -28,6 +28,8 @@ public class RunTests
 		PlayerPrefs.SetInt("all_parachute", 2);
 		PlayerPrefs.SetInt("all_thruster", 1);
 		PlayerPrefs.SetInt("all_booster", 1);
+		// The tap in TapToStart comes second, while the control choice shows: it starts nothing more.
+		Engine.Click(240, 700);
 		Host.TapToStart();
 		MapLevel level = GameProjectorScript.action.maplevel;
 		Assert.Equal(new[] { 200, 2000 }, new[] { level.ZoneA, level.ZoneF });
