@@ -695,9 +695,11 @@ public class PlayerControllerScript : MonoBehaviour
 
     public void SetStatusNormal()
     {
-        // StopAllCoroutines also cancels a pending FadeInDelay (results or thruster revival),
-        // thrusterDelay and SpeedUpTime. Any path that reaches here ends those too.
-        StopAllCoroutines();
+        // Only the power-up countdowns stop: a pending FadeInDelay (results or thruster revival)
+        // and thrusterDelay run on.
+        StopCoroutine("CountB");
+        StopCoroutine("CountMagnet");
+        StopCoroutine("CountBlowUp");
         currentStatus = Status.normal;
         currentExtras = Extra.normal;
         delayBlowUp = 0;

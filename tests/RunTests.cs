@@ -75,6 +75,10 @@ public class RunTests
 		Engine.MouseUp();
 		Assert.True(P.transform.position.x < x - 2);
 
+		// A vacuum that runs out 0.3 s after the fall leaves the results to come.
+		GameProjectorScript.action.magnetDelay = 1;
+		Put(GroundScript.Status.magnet);
+		Host.Run(0.7f);
 		P.transform.position = new Vector3(0, Camera.main.ScreenToWorldPoint(Vector3.zero).y - 3, 0);
 		Engine.Step();
 		Assert.True(P.die);
