@@ -725,14 +725,14 @@ public class PlayerControllerScript : MonoBehaviour
 
     public void SetSpeedUp(float _speed, float delay)
     {
-        currentSpeed = jumpSpeed;
+        if (currentExtras != Extra.speedup) currentSpeed = jumpSpeed;
         jumpSpeed = _speed;
         if (currentExtras == Extra.speedup)
         {
             StopSpeedUpTime();
         }
         StartDelay(delay);
-        StartCoroutine(SpeedUpTime(delay));
+        StartCoroutine("SpeedUpTime", delay);
     }
 
     public void StopSpeedUpTime()
@@ -760,8 +760,10 @@ public class PlayerControllerScript : MonoBehaviour
         delayCountStart = _delay;
         // Needs an active object named SpeedUpEffect in the scene, or textureEffectScript is null.
         textureEffectScript = GameObject.Find("SpeedUpEffect").transform.GetComponent<TextureRenderEffectScript>();
-        StartCoroutine(Count(_delay));
-        StartCoroutine(CountEffect(_delay));
+        StopCoroutine("Count");
+        StopCoroutine("CountEffect");
+        StartCoroutine("Count", _delay);
+        StartCoroutine("CountEffect", _delay);
     }
 
     IEnumerator Count(float waitTime)
@@ -799,7 +801,7 @@ public class PlayerControllerScript : MonoBehaviour
     {
         StopCoroutine("CountB");
         delayCountB = _delay;
-        StartCoroutine(CountB());
+        StartCoroutine("CountB");
     }
 
     public void StopBlow()

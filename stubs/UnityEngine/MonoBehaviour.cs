@@ -11,15 +11,15 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine, null); }
 
-		public Coroutine StartCoroutine(string methodName)
+		public Coroutine StartCoroutine(string methodName, object value = null)
 		{
 			MethodInfo m = Engine.FindMethod(GetType(), methodName);
-			if (m == null || m.GetParameters().Length != 0)
+			if (m == null || m.GetParameters().Length != (value == null ? 0 : 1))
 			{
 				Debug.Log("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			return Coroutines.Start(this, (IEnumerator)m.Invoke(this, null), methodName);
+			return Coroutines.Start(this, (IEnumerator)m.Invoke(this, value == null ? null : new[] { value }), methodName);
 		}
 
 		public void StopCoroutine(string methodName) { Coroutines.Stop(this, methodName); }
