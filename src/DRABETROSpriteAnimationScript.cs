@@ -29,6 +29,7 @@ public class DRABETROSpriteAnimationScript : MonoBehaviour
         playNext = true;
 
         currentIndex = startPatch;
+        StopAllCoroutines();
         StartCoroutine(delay());
     }
 

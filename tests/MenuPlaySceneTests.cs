@@ -132,6 +132,9 @@ public class MenuPlaySceneTests
 		Click("cancelBtn");
 		PlayerData.action.gold = 1500;
 		Click("parachuteBtn");
+		// The second tap restarts the "come on" frames as one chain: two frames in 0.25 s.
+		Host.Run(0.25f);
+		Assert.Equal(2, FlappyShopScript.action.comeon.currentIndex);
 		Click("buyBtn");
 		Assert.False(Host.Shows("shopPopup"));
 		Assert.Equal(1, FlappyShopScript.action.items[0].amount);
