@@ -337,9 +337,11 @@ public class GameProjectorScript : MonoBehaviour
 		DrawQuad(new Rect(0,0,480,800),color);
 	}
 	
+	Texture2D texture;
+	
 	void DrawQuad(Rect position, Color color) 
 	{
-		Texture2D texture = new Texture2D (1, 1);
+		if (texture == null) texture = new Texture2D (1, 1);
 		texture.SetPixel(0,0,color);
 		texture.Apply();
 		GUI.skin.box.normal.background = texture;

@@ -354,15 +354,17 @@ public class MenuControllerScript : MonoBehaviour {
        }
    }
  
+    Texture2D texture;
+
     /// <summary>
     /// Helper function used to draw a full screen box with a specifc color and alpha.
     /// </summary>
     /// <param name="position">Position.</param>
     /// <param name="color">Color.</param>
     void DrawQuad(Rect position, Color color) {
-        // A new 1x1 texture is created on every call, and OnGUI calls this several times per
-        // frame.
-        Texture2D texture = new Texture2D(1, 1);
+        // One 1x1 texture is made on the first call and recoloured after, as OnGUI calls this
+        // several times per frame.
+        if (texture == null) texture = new Texture2D(1, 1);
         texture.SetPixel(0, 0, color);
         texture.Apply();
         // The skin's box background is replaced, which affects every box drawn with this skin

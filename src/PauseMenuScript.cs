@@ -103,12 +103,14 @@ public class PauseMenuScript : MonoWithGUIButtonScale {
 
 	}
 
+    Texture2D texture;
+
     /// <summary>
-    /// Dims the screen by drawing a box with a new 1×1 texture every call.
+    /// Dims the screen by drawing a box with a 1×1 texture, made on the first call.
     /// </summary>
     void DrawQuad(Rect position, Color color)
     {
-        Texture2D texture = new Texture2D(1,1);
+        if (texture == null) texture = new Texture2D(1,1);
         texture.SetPixel(0,0,color);
         texture.Apply();
         // This changes the shared skin's box style, so other boxes drawn with this skin use it

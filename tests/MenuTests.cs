@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -10,6 +11,11 @@ public class MenuTests
 		Host.Boot("Menu");
 		Host.Run(2);
 		Assert.True(Host.Shows("START"));
+		// The fade quad's texture is made once, not each OnGUI.
+		GUIStyle box = Engine.Components<MenuControllerScript>().First().upgradeButtonSkin.box;
+		Texture2D quad = box.normal.background;
+		Engine.Step();
+		Assert.Same(quad, box.normal.background);
 		Host.Click("cloth");
 		Assert.True(Host.Shows("Helmet"));
 		Assert.False(Host.Shows("START"));

@@ -38,6 +38,11 @@ public class RunTests
 		Assert.Equal("Owlie", CharacterSelectionScript.action.displayText[2]);
 		Assert.True(GameProjectorScript.action.start);
 		Assert.Equal(4, Heart.instance.hearth);
+		// The fade quad's texture is made once, not each OnGUI.
+		GUIStyle box = GameProjectorScript.action.startSkin.box;
+		Texture2D quad = box.normal.background;
+		Engine.Step();
+		Assert.Same(quad, box.normal.background);
 		Assert.Contains("Heart spend!", Host.Printed);
 		Assert.True(P.used_para && P.used_thruster && P.boost);
 		Assert.Equal(1, PlayerPrefs.GetInt("all_parachute"));
@@ -169,9 +174,13 @@ public class RunTests
 		Engine.Click(450, 770);
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Host.Shows("resumeBtn"));
+		// The dimming quad's texture is made once, not each OnGUI.
+		GUIStyle box = Engine.Components<PauseMenuScript>().First().blankSkin.box;
+		Texture2D quad = box.normal.background;
 		Vector3 at = P.transform.position;
 		Host.Run(0.2f);
 		Assert.Equal(at, P.transform.position);
+		Assert.Same(quad, box.normal.background);
 		Host.Click("resumeBtn");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Host.Shows("resumeBtn"));
