@@ -7,8 +7,8 @@ public class SoundControl : MonoBehaviour
 		public string _str;
 
 		/// <summary>
-		/// LoadSound, when the shared instance is built, replaces these defaults. With no saved keys, GetInt returns 0, so
-		/// both switches read as off.
+		/// LoadSound, when the shared instance is built, replaces these defaults. With no saved keys, GetInt returns 1, so
+		/// both switches stay on.
 		/// </summary>
 		private static bool _isSound = true;
 		private static bool _isSoundLoop = true;
@@ -191,8 +191,8 @@ public class SoundControl : MonoBehaviour
 
 		void LoadSound ()
 		{
-				int sound = PlayerPrefs.GetInt ("sound");
-				int soundloop = PlayerPrefs.GetInt ("soundLoop");
+				int sound = PlayerPrefs.GetInt ("sound", 1);
+				int soundloop = PlayerPrefs.GetInt ("soundLoop", 1);
 
 				_isSound = sound > 0 ? true : false;
 				_isSoundLoop = soundloop > 0 ? true : false;
