@@ -78,7 +78,7 @@ public class PlayerData : MonoBehaviour {
 				try {
 						// Keeps the larger of the current run distance and the stored best, e.g.
 						// 120 beats a stored 95.7.
-						this.maxDistance = (PlayerControllerScript.action.distance >= (int) this.maxDistance) ? PlayerControllerScript.action.distance : (int) this.maxDistance;
+						this.maxDistance = (PlayerControllerScript.action.distance >= this.maxDistance) ? PlayerControllerScript.action.distance : this.maxDistance;
 				}catch{
 
 				}//End of try {} catch {}
