@@ -124,6 +124,7 @@ public class Analytic : MonoBehaviour {
 				if(dualLog){
 					subInstance.StartTrigger();
 				}
+				isCountlyStarted = true;
 			}
 			else{
 				Debug.Log("Countly already started.");
