@@ -174,6 +174,8 @@ public class MenuGUIScript : MonoWithGUIButtonScale {
             showMenuControl = false;
             show = true;
             open = false;
+            StopFr();
+            indexDD = 0;
             TabToPlay.gameObject.SetActive(true);
             PlayerControllerScript.action.HinddenPlayer(false);
             Time.timeScale = 1f;
@@ -192,6 +194,8 @@ public class MenuGUIScript : MonoWithGUIButtonScale {
             showMenuControl = false;
             show = true;
             open = false;
+            StopFr();
+            indexDD = 0;
             TabToPlay.gameObject.SetActive(true);
             PlayerControllerScript.action.HinddenPlayer(false);
             Time.timeScale = 1f;
