@@ -426,7 +426,7 @@ public class GUIControllerScript : MonoWithGUIButtonScale {
 
         // Boost takes priority over blow-up, then magnet; if none is above zero, index and count
         // keep their last values.
-        if (PlayerControllerScript.action.currentStatus != 0 || PlayerControllerScript.action.currentExtras != 0 || PlayerControllerScript.action.boost)
+        if (PlayerControllerScript.action.currentStatus != PlayerControllerScript.Status.normal || PlayerControllerScript.action.currentExtras != PlayerControllerScript.Extra.normal || PlayerControllerScript.action.boost)
         {
             if (PlayerControllerScript.action.delayBooster > 0)
             {
