@@ -165,7 +165,7 @@ public class GUIResultScript : MonoWithGUIButtonScale
 		font.DrawNumber(currentHigh, new Vector2(240-(currentHigh.ToString().Length * meterRect.width /2),meterRect.y+currentY), new Vector2(meterRect.width, meterRect.height));
 		// The icon sits right of the number at 240+21 per digit. For a 3-digit height that is
 		// 240+63+2.5 = 305.5.
-		GUI.DrawTexture(new Rect(240-(currentHigh.ToString().Length*-21)+2.5f,meterRect.y+currentY, 50,50), meterSymboleTexture);
+		GUI.DrawTexture(new Rect(240+(currentHigh.ToString().Length*21)+2.5f,meterRect.y+currentY, 50,50), meterSymboleTexture);
 		
 		
 		// Label Gold
@@ -173,14 +173,14 @@ public class GUIResultScript : MonoWithGUIButtonScale
 
 		// Same scheme at 14 per digit, raised 5 units. For 2 digits the icon x is 268-2.46 =
 		// 265.54.
-		GUI.DrawTexture(new Rect(240-(currentScore.ToString().Length*-14)+-2.46f,gold.y+currentY+-5, 35,35), snowflakeTexture);
+		GUI.DrawTexture(new Rect(240+(currentScore.ToString().Length*14)-2.46f,gold.y+currentY-5, 35,35), snowflakeTexture);
 		
 		// Label Total Height		
 		font.DrawNumber(currentMaxDistance, new Vector2(allTimeRect.x,allTimeRect.y+currentY), new Vector2(allTimeRect.width, allTimeRect.height));		
 
 		font.DrawNumber(currentGold, new Vector2(allGold.x,allGold.y+currentY), new Vector2(allGold.width, allGold.height));
 		// Offset from allGold.x at 41 per digit. For a 4-digit total that is allGold.x+164-2.61.
-		GUI.DrawTexture(new Rect(allGold.x-(currentGold.ToString().Length*-41)-2.61f,allGold.y+currentY, 45, 45),snowflakeTexture);
+		GUI.DrawTexture(new Rect(allGold.x+(currentGold.ToString().Length*41)-2.61f,allGold.y+currentY, 45, 45),snowflakeTexture);
 	}
 
 	void OnGUI () {
