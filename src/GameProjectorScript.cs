@@ -173,8 +173,7 @@ public class GameProjectorScript : MonoBehaviour
 			Vector3 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			if(mousePos.y < -5.5 && clickable)
 			{
-				Vector3 mousePosT = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				if(mousePosT.y < -1 && !MenuGUIScript.action.open && !CharacterSelectionScript.action.show )
+				if(mousePos.y < -1 && !MenuGUIScript.action.open && !CharacterSelectionScript.action.show )
 				{
 					if (Heart.instance.hearth + Heart.instance.bonusHearth > 0)
 					{
@@ -353,7 +352,6 @@ public class GameProjectorScript : MonoBehaviour
 	/// popupTextures must hold an entry for every index used.
 	/// </summary>
 	public void CreatePopup(int index){
-		Vector3 temp = new Vector3(0,0,1);
 		print("Create Popup!!!!!");
 		string str = string.Empty;
 		if(index == 0){
@@ -372,14 +370,13 @@ public class GameProjectorScript : MonoBehaviour
 			str = "Parachute";
 		}
 		GameAnalytic.action.UseExtra(str);
-		Transform currentPopup = Instantiate(PopupTransform,new Vector3(temp.x,temp.y-5f,-5),Quaternion.identity) as Transform;
+		Transform currentPopup = Instantiate(PopupTransform,new Vector3(0,-5f,-5),Quaternion.identity) as Transform;
 		
 		currentPopup.parent = GameObject.FindGameObjectWithTag("MainCamera").transform;
 		// Parented to the camera so the popup stays in view as the camera follows the player.
 		currentPopup.localPosition = new Vector3(0,8,10);
 		PopupScript popScript = currentPopup.GetComponent<PopupScript>();
-		Texture2D texture = popupTextures[index];
-		popScript.texture = texture;
+		popScript.texture = popupTextures[index];
 		
 	}
 	

@@ -244,7 +244,6 @@ public class GroundScript : MonoBehaviour {
 
 
                 //effect
-                Vector3 pos = transform.position; pos.y -= 15f;
 
                 try
                 {

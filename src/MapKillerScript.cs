@@ -21,7 +21,6 @@ public class MapKillerScript : MonoBehaviour {
         if (other.tag == "Map")
         {
             MapControlScript.action.mapCount--;
-            Vector3 pos = other.transform.position; pos.y += 10f;
             Destroy(other.gameObject);
         }
     }

@@ -674,19 +674,15 @@ public class PlayerControllerScript : MonoBehaviour
 
     void Accelero()
     {
-        // Only x is used: the sideways tilt component, scaled by movementScale.
-        Vector3 tempTilt = transform.position;
+        // The sideways tilt component, scaled by movementScale.
         // get the accelerometer Tilt
-        tempTilt.x = Vector3.Dot(Input.acceleration, Vector3.right) * movementScale;
-        currentX = tempTilt.x;
+        currentX = Vector3.Dot(Input.acceleration, Vector3.right) * movementScale;
     }
 
     void Gyro()
     {
-        Vector3 tempTilt = transform.position;
         // get the gyro gravity tilt
-        tempTilt.x = Vector3.Dot(Input.gyro.gravity, Vector3.right) * movementScale;
-        currentX = tempTilt.x;
+        currentX = Vector3.Dot(Input.gyro.gravity, Vector3.right) * movementScale;
     }
 
     //////////////////////////////////////////////

@@ -18,7 +18,7 @@ public class RandomGenerateScript : MonoBehaviour {
 			maxX = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,0,0)).x;
 			position.x = Random.Range(-maxX,maxX);
 			position.y += 2.5f;
-			Transform temp = Instantiate(groundPrefab,position,Quaternion.identity) as Transform;
+			Instantiate(groundPrefab,position,Quaternion.identity);
 		}
 	}
 
@@ -32,7 +32,7 @@ public class RandomGenerateScript : MonoBehaviour {
 			float maxX = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,0,0)).x;
 			position.x = Random.Range(-maxX,maxX);
 			position.y += 2.5f;
-			Transform temp = Instantiate(groundPrefab,position,Quaternion.identity) as Transform;
+			Instantiate(groundPrefab,position,Quaternion.identity);
 		}
 		StartCoroutine(spawnGround());
 	}
